@@ -37,6 +37,12 @@ public class Bullet : UnityEngine.MonoBehaviour {
 			((UnityEngine.Component)this).transform.forward = UnityEngine.Vector3.Normalize(((UnityEngine.Component)this).rigidbody.velocity);
 	}
 
+	public virtual void Damage_The_Object(UnityEngine.GameObject target) {
+		Status status = (Status)target.GetComponent(typeof(Status));
+		if ((bool)((UnityEngine.Object)status))
+			status.Hp -= Damage;
+	}
+
 	public virtual void ParticleHitted(UnityEngine.RaycastHit hit) {
 	}
 
