@@ -5,7 +5,7 @@ public class Fadein : MonoBehaviour
 {
 	public float fadeTime = 2;
 	public float alpha;
-	
+
 	private float direction;
 
 	public void FadeOut()
