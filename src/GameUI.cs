@@ -57,13 +57,13 @@ public class GameUI : MonoBehaviour
 		
 		// Size and alignment are written into the shared skin itself, so they persist for every
 		// later draw that uses it.
-		skin.label.fontSize=25;
-		skin.label.alignment =TextAnchor.UpperLeft;
+		GUI.skin.label.fontSize=25;
+		GUI.skin.label.alignment =TextAnchor.UpperLeft;
 		GUI.Label(new Rect(100,100,300,30),"SCORE "+gameManager.Score);
 		
 		
-		skin.label.fontSize=15;
-		skin.label.alignment =TextAnchor.UpperLeft;
+		GUI.skin.label.fontSize=15;
+		GUI.skin.label.alignment =TextAnchor.UpperLeft;
 		GUI.Label(new Rect(100,140,300,30),"WAVE "+gameManager.Wave);
 		}
 	if(showmainmenu)
@@ -76,7 +76,7 @@ public class GameUI : MonoBehaviour
 		GUI.Box(new Rect(0,Screen.height/2-60,Screen.width,180), "Mainmenu");
 		Screen.lockCursor = false;
 		
-		skin.label.fontSize=25;
+		GUI.skin.label.fontSize=25;
 		// Buttons are centred horizontally: on a 1920-wide screen, x = 960 - 150 = 810.
 		if (GUI.Button(new Rect(Screen.width/2-150,Screen.height/2,300,40), "RESUME")){
 			AudioSource.PlayClipAtPoint(menuSound,Vector3.zero);

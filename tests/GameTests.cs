@@ -116,6 +116,7 @@ public class GameTests
 	[Fact]
 	public void EscapeOpensTheMenuAndStopsTimeResumeClosesItQuitLoadsMainmenuWithoutTheGameManager()
 	{
+		game.gameUI.skin = null;
 		Play(1);
 		Host.pressed.Add(KeyCode.Escape);
 		Play(1);
